@@ -53,7 +53,7 @@ public partial class Put_Pcutmanage : System.Web.UI.Page
             M_UserInfo usr = buser.GetLogin();
             flag = true;
             SaveCut(usr, title, url, top, left, width, height, isVisble, pageId, menuID);
-            Response.Write("<script>window.location.href='home.aspx?menuid=" + menuID.ToString() + "';</script>");
+            Response.Write("<script>window.location.href='/User/UserZone/Cut/Home.aspx?menuid=" + menuID.ToString() + "';</script>");
         }
         else
         {
@@ -63,7 +63,7 @@ public partial class Put_Pcutmanage : System.Web.UI.Page
             }
             flag = false;
             SaveCut(title, url, top, left, width, height, isVisble, menuID);
-            Response.Write("<script>window.location.href='default.aspx?menuid=" + menuID.ToString() + "';</script>");
+            Response.Write("<script>window.location.href='/User/UserZone/Cut/Default.aspx?menuid=" + menuID.ToString() + "';</script>");
         }
         #endregion
     }

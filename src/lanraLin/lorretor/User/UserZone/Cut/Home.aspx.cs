@@ -7,13 +7,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using EvreTix.BLL;
-using EvreTix.Model;
+using ZoomLa.BLL;
+using ZoomLa.Model;
 using System.Collections.Generic;
-using EvreTix.BLL.User;
+using ZoomLa.BLL.User;
 using System.Text;
-using EvreTix.Model.User;
-using EvreTix.BLL.Component;
+using ZoomLa.Model.User;
+using ZoomLa.BLL.Component;
 
 /// <summary>
 ///得到信息截屏页面
@@ -65,7 +65,6 @@ public partial class Pcut_pucut : System.Web.UI.Page
                 {
                     MyAddMenuId = this.AddMenuUserData(muser.UserID, "个人主页");
                 }
-                this.menuDataBind(muser.UserID);
                 if (Request.QueryString["act"] != null)
                 {
                     int mid = -1;
@@ -83,6 +82,7 @@ public partial class Pcut_pucut : System.Web.UI.Page
 
                     }
                 }
+                this.menuDataBind(muser.UserID);
                 if (Session["addPageSign"] != null && Convert.ToInt32(Session["addPageSign"]) != -1)
                 {
                     MyAddMenuId = Convert.ToInt32(Session["addPageSign"]);
@@ -96,7 +96,7 @@ public partial class Pcut_pucut : System.Web.UI.Page
                     try
                     {
                         IList<M_PageSign> ms = bp.SearchByIdType(MyAddMenuId);
-                        Paget = EvreTix.Common.DataConverter.CLng(ms[0].PageType);
+                        Paget = ZoomLa.Common.DataConverter.CLng(ms[0].PageType);
                     }
                     catch
                     {

@@ -6,14 +6,14 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using EvreTix.Model.Component;
-using EvreTix.BLL;
-using EvreTix.BLL.Component;
+using ZoomLa.Model.Component;
+using ZoomLa.BLL;
+using ZoomLa.BLL.Component;
 using System.Collections.Generic;
 using System.Text;
-using EvreTix.Model;
-using EvreTix.BLL.Helper;
-using EvreTix.Model.User;
+using ZoomLa.Model;
+using ZoomLa.BLL.Helper;
+using ZoomLa.Model.User;
 
 public partial class User_UserZone_Cut_ModuleShow : System.Web.UI.Page
 {

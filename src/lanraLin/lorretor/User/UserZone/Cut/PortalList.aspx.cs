@@ -8,10 +8,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using EvreTix.BLL;
-using EvreTix.BLL.User;
-using EvreTix.Common;
-using EvreTix.Model.User;
+using ZoomLa.BLL;
+using ZoomLa.BLL.User;
+using ZoomLa.Common;
+using ZoomLa.Model.User;
 
 public partial class User_UserZone_Cut_PortalList : System.Web.UI.Page
 {
@@ -68,7 +68,7 @@ public partial class User_UserZone_Cut_PortalList : System.Web.UI.Page
         }
         else 
         {
-            pageSize = DataConverter.CLng(DropDownList1.SelectedValue);
+            pageSize = DataConverter.CLng(Request.QueryString["Currentpage"]);
         }
         currentPage = pageSize;
         if (currentPage <= 0)

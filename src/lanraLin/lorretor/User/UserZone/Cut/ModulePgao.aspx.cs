@@ -5,13 +5,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using EvreTix.Model.Component;
-using EvreTix.BLL;
-using EvreTix.BLL.Component;
-using EvreTix.Model;
-using EvreTix.BLL.Helper;
-using EvreTix.Model.User;
-using EvreTix.BLL.User;
+using ZoomLa.Model.Component;
+using ZoomLa.BLL;
+using ZoomLa.BLL.Component;
+using ZoomLa.Model;
+using ZoomLa.BLL.Helper;
+using ZoomLa.Model.User;
+using ZoomLa.BLL.User;
 public partial class User_UserZone_Cut_ModulePgao : System.Web.UI.Page
 {
     public bool flag;

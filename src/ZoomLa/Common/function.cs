@@ -1,0 +1,17 @@
+using System.Web;
+
+namespace ZoomLa.Common
+{
+    public static class function
+    {
+        /// <summary>
+        /// 输出错误信息和返回链接，并结束页面
+        /// </summary>
+        public static void WriteErrMsg(string msg, string returnUrl)
+        {
+            HttpResponse response = HttpContext.Current.Response;
+            response.Write("<ul>" + msg + "</ul><a href='" + returnUrl + "'>返回</a>");
+            response.End();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Put_Pcuting.aspx.cs" Inherits="Put_Pcuting" %>
+<!DOCTYPE html>
+<html>
+<head><meta charset="utf-8" /><title>网页剪刀</title></head>
+<body>
+<form method="get" action="/Plat/Webplat/Put_Pcutmanage.aspx">
+  <input type="hidden" name="url" value="<%: url %>" />
+  <input type="hidden" name="pageId" value="<%= pageId %>" />
+  <input type="hidden" name="menuid" value="<%: Request.QueryString["menuid"] %>" />
+  标题 <input name="title" /> 上 <input name="top" value="0" /> 左 <input name="left" value="0" />
+  宽 <input name="width" value="300" /> 高 <input name="height" value="200" /> <input type="submit" value="剪切" />
+</form>
+<iframe src="<%: url %>" frameborder="0" style="width:1024px;height:1500px;"></iframe>
+</body>
+</html>

@@ -1,0 +1,22 @@
+using System.Text.RegularExpressions;
+
+[Collection("site")]
+public class HandleTests(Site site)
+{
+    [Fact]
+    public void TabsKeptInTheSessionAreListedAsXmlAndDeleted()
+    {
+        var browser = site.Visitor();
+        browser.Get("/User/UserZone/Cut/Handle.aspx?handle=add&id=1&title=news&type=0");
+        browser.Get("/User/UserZone/Cut/Handle.aspx?handle=add&id=2&title=shots&type=1");
+        string both = browser.Get("/User/UserZone/Cut/Handle.aspx?handle=select");
+        Assert.Equal(new[] { "<ID>1</ID><PageName>news</PageName><PageType>0</PageType>", "<ID>2</ID><PageName>shots</PageName><PageType>1</PageType>" },
+            Regex.Matches(both, "<PageSign>(.*?)</PageSign>").Select(m => m.Groups[1].Value));
+
+        browser.Get("/User/UserZone/Cut/Handle.aspx?handle=del&id=1");
+        string left = browser.Get("/User/UserZone/Cut/Handle.aspx?handle=select");
+        Assert.Single(Regex.Matches(left, "<PageSign>"));
+        Assert.Contains("<PageName>shots</PageName>", left);
+        Assert.Empty(Regex.Matches(site.Visitor().Get("/User/UserZone/Cut/Handle.aspx?handle=select"), "<PageSign>"));
+    }
+}
