@@ -1,0 +1,98 @@
+using System.Text.RegularExpressions;
+
+[Collection("site")]
+public class HomeTests(Site site)
+{
+    const string Home = "/User/UserZone/Cut/Home.aspx";
+
+    static string[] Tabs(string page) => Regex.Matches(page, "<li><a href=\"Home.aspx\\?menuid=(\\d+)\">([^<]*)</a>").Select(m => m.Groups[2].Value).ToArray();
+
+    static string FirstTab(Browser user) => Regex.Match(user.Get(Home), "Home.aspx\\?menuid=(\\d+)\"").Groups[1].Value;
+
+    [Fact]
+    public void HomeMakesTheFirstTabAndListsThePluginsTwentyAPage()
+    {
+        Assert.EndsWith("/User/UserZone/Cut/Default.aspx", site.Visitor().Response(Home).Headers.Location.ToString());
+        for (int i = 0; i < 21; i++) site.Sql($"insert into ZL_Plugins (Title, Url, Status, UpdateTime) values ('plugin{i}', 'http://p.example/{i}', 99, '2026-01-01 00:00:{i:00}')");
+        site.Sql("insert into ZL_Plugins (Title, Url, Status, UpdateTime) values ('offline', 'http://p.example/off', 0, '2026-02-01 00:00:00')");
+
+        var user = site.NewUser();
+        string page = user.Get(Home);
+        Assert.Equal(new[] { "个人主页" }, Tabs(page));
+        Assert.Equal(20, Regex.Matches(page, ">plugin\\d+</a>").Count);
+        Assert.Contains(">plugin20</a>", page);
+        Assert.DoesNotContain(">plugin0</a>", page);
+        Assert.DoesNotContain("offline", page);
+        Assert.Contains("<span id=\"lblCount\">当前第1页共2页</span>", page);
+
+        string next = user.PostBack(Home, page, ("__EVENTTARGET", "lbDown"));
+        Assert.Equal(new[] { "plugin0" }, Regex.Matches(next, ">(plugin\\d+)</a>").Select(m => m.Groups[1].Value));
+        Assert.Contains("当前第2页共2页", next);
+        Assert.Equal(new[] { "个人主页" }, Tabs(user.Get(Home)));
+    }
+
+    [Fact]
+    public void TabsAreAddedRenamedAndDeletedWithTheirClips()
+    {
+        var user = site.NewUser();
+        FirstTab(user);
+        string added = user.Get(Home + "?act=addmenu&title=news");
+        Assert.Equal(new[] { "个人主页", "news" }, Tabs(added));
+        string id = Regex.Match(added, "Home.aspx\\?menuid=(\\d+)\">news").Groups[1].Value;
+        Assert.Equal(new[] { "个人主页", "sport" }, Tabs(user.Get(Home + $"?act=updatemenu&id={id}&title=sport")));
+
+        user.Get(ClipTests.Clip("inTab", "http://tab.example/", 0, 0, 10, 10, id));
+        Assert.Contains("http://tab.example/", user.Get("/User/UserZone/Pcutlist.aspx"));
+        Assert.Equal(new[] { "个人主页" }, Tabs(user.Get(Home + $"?act=delemenu&id={id}")));
+        Assert.DoesNotContain("http://tab.example/", user.Get("/User/UserZone/Pcutlist.aspx"));
+
+        string made = user.Get("/User/UserZone/Cut/HomeManage.aspx?act=add&title=work");
+        Assert.Matches("^\\d+$", made);
+        Assert.EndsWith("Home.aspx?menuid=" + made, user.Response(Home).Headers.Location.ToString());
+        Assert.Equal(new[] { "个人主页", "work" }, Tabs(user.Get(Home + "?menuid=" + made)));
+    }
+
+    [Fact]
+    public void ScreenshotTabHoldsItsPageWholeAndAnEleventhTabIsRefused()
+    {
+        var user = site.NewUser();
+        string page = user.Get(Home);
+        string answer = user.PostBack(Home, page, ("ass", "http://shot.example/"), ("assTitle", "shot"), ("addbt", "添加截屏页签"));
+        string id = Regex.Match(answer, "\\?menuid=(\\d+)';</script>").Groups[1].Value;
+        string tab = user.Get(Home + "?menuid=" + id);
+        Assert.Equal(new[] { "个人主页", "shot" }, Tabs(tab));
+        Assert.Contains("<iframe src=\"http://shot.example/\" frameborder=\"0\" style=\"width:100%;height:1500px;\"></iframe>", tab);
+
+        Assert.Contains("window.location.href=window.location.href;", user.PostBack(Home, page, ("ass", "http://empty.example/"), ("assTitle", ""), ("addbt", "添加截屏页签")));
+        for (int i = 3; i <= 10; i++) user.Get(Home + "?act=addmenu&title=t" + i);
+        Assert.Contains("alert('您最多只能添加10个页签!')", user.PostBack(Home, page, ("ass", "http://more.example/"), ("assTitle", "more"), ("addbt", "添加截屏页签")));
+        string[] tabs = Tabs(user.Get(Home));
+        Assert.Equal(10, tabs.Length);
+        Assert.DoesNotContain("more", tabs);
+        Assert.DoesNotContain("http://empty.example/", user.Get("/User/UserZone/Pcutlist.aspx"));
+    }
+
+    [Fact]
+    public void PcutUpdateChangesTheUsersClipsAndAMoveReorders()
+    {
+        var user = site.NewUser();
+        string menuid = FirstTab(user);
+        foreach (string name in new[] { "a", "b", "c" }) user.Get(ClipTests.Clip(name, $"http://{name}.example/", 0, 0, 10, 10, menuid));
+        string tab = Home + "?menuid=" + menuid;
+        string[] Order() => Regex.Matches(user.Get(tab), "<span>(\\w+)</span>").Select(m => m.Groups[1].Value).ToArray();
+        Assert.Equal(new[] { "a", "b", "c" }, Order());
+
+        string move = Regex.Match(user.Get(tab), "upd\\('(type=5[^']*)'\\)\">上移</a>[^<]*<div id='divUrl2'").Groups[1].Value;
+        user.Get("/User/UserZone/Cut/PcutUpdate.aspx?" + move);
+        Assert.Equal(new[] { "a", "c", "b" }, Order());
+
+        string page = user.Get(tab);
+        string b = Regex.Match(page, "<span>b</span>\\s*<a class=\"aPic bgImg4\" href=\"javascript:upd\\('type=1&Id=(\\d+)").Groups[1].Value;
+        user.Get($"/User/UserZone/Cut/PcutUpdate.aspx?type=1&Id={b}&isVisble=0");
+        Assert.Contains($"<span>b</span>\n  <a class=\"aPic bgImg5\" href=\"javascript:upd('type=1&Id={b}&isVisble=1')\">展开内容</a>", user.Get(tab));
+        user.Get($"/User/UserZone/Cut/PcutUpdate.aspx?type=2&Id={b}&title=bee");
+        Assert.Equal(new[] { "a", "c", "bee" }, Order());
+        user.Get($"/User/UserZone/Cut/PcutUpdate.aspx?type=3&Id={b}");
+        Assert.Equal(new[] { "a", "c" }, Order());
+    }
+}
