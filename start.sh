@@ -5,7 +5,7 @@ set -e
 here=$(cd "$(dirname "$0")" && pwd)
 site=$here/src/lanraLin/lorretor
 port=${1:-8080}
-run=$here/.run
+run=$here/.run/$port
 mkdir -p "$run"
 dotnet build "$site/lorretor.csproj" -nologo -v q
 if [ ! -f "$site/App_Data/cut.db" ]; then

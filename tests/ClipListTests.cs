@@ -12,7 +12,7 @@ public class ClipListTests(Site site)
     Browser UserWithClips(params string[] titles)
     {
         var user = site.NewUser();
-        string menuid = Regex.Match(user.Get("/User/UserZone/Cut/Home.aspx"), "Home.aspx\\?menuid=(\\d+)\"").Groups[1].Value;
+        string menuid = user.FirstTab();
         foreach (string title in titles) user.Get(ClipTests.Clip(title, $"http://{title}.example/", 0, 0, 10, 10, menuid));
         return user;
     }

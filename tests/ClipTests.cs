@@ -72,7 +72,7 @@ public class ClipTests(Site site)
     public void SignedInClipIsStoredInTheTabAndAMissingMenuidIsRefused()
     {
         var user = site.NewUser();
-        string menuid = Regex.Match(user.Get("/User/UserZone/Cut/Home.aspx"), "Home.aspx\\?menuid=(\\d+)\">个人主页").Groups[1].Value;
+        string menuid = user.FirstTab();
         Assert.Contains($"window.location.href='/User/UserZone/Cut/Home.aspx?menuid={menuid}'", user.Get(Clip("mine", "http://m.example/", 1, 2, 300, 40, menuid)));
         var refused = user.Response(Clip("lost", "http://l.example/", 0, 0, 10, 10));
         Assert.Equal(500, (int)refused.StatusCode);

@@ -7,7 +7,6 @@ public class HomeTests(Site site)
 
     static string[] Tabs(string page) => Regex.Matches(page, "<li><a href=\"Home.aspx\\?menuid=(\\d+)\">([^<]*)</a>").Select(m => m.Groups[2].Value).ToArray();
 
-    static string FirstTab(Browser user) => Regex.Match(user.Get(Home), "Home.aspx\\?menuid=(\\d+)\"").Groups[1].Value;
 
     [Fact]
     public void HomeMakesTheFirstTabAndListsThePluginsTwentyAPage()
@@ -35,7 +34,7 @@ public class HomeTests(Site site)
     public void TabsAreAddedRenamedAndDeletedWithTheirClips()
     {
         var user = site.NewUser();
-        FirstTab(user);
+        user.FirstTab();
         string added = user.Get(Home + "?act=addmenu&title=news");
         Assert.Equal(new[] { "个人主页", "news" }, Tabs(added));
         string id = Regex.Match(added, "Home.aspx\\?menuid=(\\d+)\">news").Groups[1].Value;
@@ -76,7 +75,7 @@ public class HomeTests(Site site)
     public void PcutUpdateChangesTheUsersClipsAndAMoveReorders()
     {
         var user = site.NewUser();
-        string menuid = FirstTab(user);
+        string menuid = user.FirstTab();
         foreach (string name in new[] { "a", "b", "c" }) user.Get(ClipTests.Clip(name, $"http://{name}.example/", 0, 0, 10, 10, menuid));
         string tab = Home + "?menuid=" + menuid;
         string[] Order() => Regex.Matches(user.Get(tab), "<span>(\\w+)</span>").Select(m => m.Groups[1].Value).ToArray();

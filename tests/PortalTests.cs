@@ -8,19 +8,18 @@ public class PortalTests(Site site)
 
     static string[] Names(string page) => Regex.Matches(page, "<a href=\"Cut_Portal.aspx\\?Uid=\\d+\">(\\w+)</a>").Select(m => m.Groups[1].Value).ToArray();
 
-    static string FirstTab(Browser user) => Regex.Match(user.Get("/User/UserZone/Cut/Home.aspx"), "Home.aspx\\?menuid=(\\d+)\"").Groups[1].Value;
 
     [Fact]
     public void PortalListShowsTheUsersWithTabsAndTheTimeOfTheirNewestClip()
     {
         var owner = site.NewUser();
-        string menuid = FirstTab(owner);
+        string menuid = owner.FirstTab();
         owner.Get(ClipTests.Clip("old", "http://old.example/", 0, 0, 10, 10, menuid));
         owner.Get(ClipTests.Clip("new", "http://new.example/", 0, 0, 10, 10, menuid));
         owner.Get(ClipTests.Clip("mid", "http://mid.example/", 0, 0, 10, 10, menuid));
         site.Sql("update ZL_Cut set UpdateTime = case Title when 'old' then '2025-01-01 00:00:00' when 'new' then '2026-03-04 05:06:07' else '2026-01-01 00:00:00' end where Title in ('old', 'new', 'mid')");
         var empty = site.NewUser();
-        FirstTab(empty);
+        empty.FirstTab();
         var silent = site.NewUser();
 
         string page = site.Visitor().Get(List + "?txtPage=1000");
@@ -32,8 +31,8 @@ public class PortalTests(Site site)
     [Fact]
     public void PortalListPagesMoveThroughTheUsers()
     {
-        FirstTab(site.NewUser());
-        FirstTab(site.NewUser());
+        site.NewUser().FirstTab();
+        site.NewUser().FirstTab();
         string[] all = Names(site.Visitor().Get(List + "?txtPage=1000"));
         int size = all.Length - 1;
         string first = site.Visitor().Get(List + "?txtPage=" + size);
@@ -47,7 +46,7 @@ public class PortalTests(Site site)
     public void PortalShowsAnotherUsersTabsAndClips()
     {
         var owner = site.NewUser();
-        string menuid = FirstTab(owner);
+        string menuid = owner.FirstTab();
         owner.Get(ClipTests.Clip("seen", "http://seen.example/", 3, 4, 200, 100, menuid));
         string answer = owner.PostBack("/User/UserZone/Cut/Home.aspx", owner.Get("/User/UserZone/Cut/Home.aspx"), ("ass", "http://whole.example/"), ("assTitle", "whole"), ("addbt", "添加截屏页签"));
         string shot = Regex.Match(answer, "\\?menuid=(\\d+)';</script>").Groups[1].Value;
@@ -67,7 +66,7 @@ public class PortalTests(Site site)
     public void PortalRefusesAnUnknownUserAndAUserWithoutTabs()
     {
         var viewer = site.NewUser();
-        string menuid = FirstTab(viewer);
+        string menuid = viewer.FirstTab();
         Assert.Equal("<ul><li>抱歉！该用户不存在！</li></ul><a href='/User/UserZone/Cut/Home.aspx'>返回</a>", viewer.Get($"{Portal}?Uid=999999&menuid={menuid}"));
         Assert.Equal("<ul><li>抱歉！该用户未开通网页剪刀功能！</li></ul><a href='/User/UserZone/Cut/Home.aspx'>返回</a>", viewer.Get($"{Portal}?Uid={site.NewUser().Uid}&menuid={menuid}"));
     }

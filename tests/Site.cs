@@ -91,6 +91,9 @@ public sealed class Browser
         http = new HttpClient(new HttpClientHandler { CookieContainer = cookies, AllowAutoRedirect = false }) { BaseAddress = new Uri(baseUrl) };
     }
 
+    /// <summary>Opens Home and answers the id of the first tab it lists.</summary>
+    public string FirstTab() => Regex.Match(Get("/User/UserZone/Cut/Home.aspx"), "Home.aspx\\?menuid=(\\d+)\"").Groups[1].Value;
+
     public HttpResponseMessage Response(string path) => http.GetAsync(path).Result;
 
     public string Get(string path)
