@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 public class HandleTests(Site site)
 {
     [Fact]
-    public void TabsKeptInTheSessionAreListedAsXmlAndDeleted()
+    public void TabsKeptInTheSessionAreListedAsXmlRenamedAndDeleted()
     {
         var browser = site.Visitor();
         browser.Get("/User/UserZone/Cut/Handle.aspx?handle=add&id=1&title=news&type=0");
@@ -13,10 +13,13 @@ public class HandleTests(Site site)
         Assert.Equal(new[] { "<ID>1</ID><PageName>news</PageName><PageType>0</PageType>", "<ID>2</ID><PageName>shots</PageName><PageType>1</PageType>" },
             Regex.Matches(both, "<PageSign>(.*?)</PageSign>").Select(m => m.Groups[1].Value));
 
+        browser.Get("/User/UserZone/Cut/Handle.aspx?handle=update&id=2&title=photos&type=1");
+        Assert.Contains("<ID>2</ID><PageName>photos</PageName>", browser.Get("/User/UserZone/Cut/Handle.aspx?handle=select"));
+
         browser.Get("/User/UserZone/Cut/Handle.aspx?handle=del&id=1");
         string left = browser.Get("/User/UserZone/Cut/Handle.aspx?handle=select");
         Assert.Single(Regex.Matches(left, "<PageSign>"));
-        Assert.Contains("<PageName>shots</PageName>", left);
+        Assert.Contains("<PageName>photos</PageName>", left);
         Assert.Empty(Regex.Matches(site.Visitor().Get("/User/UserZone/Cut/Handle.aspx?handle=select"), "<PageSign>"));
     }
 }

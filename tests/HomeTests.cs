@@ -9,24 +9,30 @@ public class HomeTests(Site site)
 
 
     [Fact]
-    public void HomeMakesTheFirstTabAndListsThePluginsTwentyAPage()
+    public void HomeMakesTheFirstTabAndPagesThePluginsTwentyAPage()
     {
         Assert.EndsWith("/User/UserZone/Cut/Default.aspx", site.Visitor().Response(Home).Headers.Location.ToString());
-        for (int i = 0; i < 21; i++) site.Sql($"insert into ZL_Plugins (Title, Url, Status, UpdateTime) values ('plugin{i}', 'http://p.example/{i}', 99, '2026-01-01 00:00:{i:00}')");
+        for (int i = 0; i < 44; i++) site.Sql($"insert into ZL_Plugins (Title, Url, Status, UpdateTime) values ('plugin{i}', 'http://p.example/{i}', 99, '2026-01-01 00:00:{i:00}')");
         site.Sql("insert into ZL_Plugins (Title, Url, Status, UpdateTime) values ('offline', 'http://p.example/off', 0, '2026-02-01 00:00:00')");
+        string[] Plugins(string page) => Regex.Matches(page, ">(plugin\\d+)</a>").Select(m => m.Groups[1].Value).ToArray();
 
         var user = site.NewUser();
         string page = user.Get(Home);
         Assert.Equal(new[] { "个人主页" }, Tabs(page));
-        Assert.Equal(20, Regex.Matches(page, ">plugin\\d+</a>").Count);
-        Assert.Contains(">plugin20</a>", page);
-        Assert.DoesNotContain(">plugin0</a>", page);
+        Assert.Equal(Enumerable.Range(24, 20).Reverse().Select(i => "plugin" + i), Plugins(page));
         Assert.DoesNotContain("offline", page);
-        Assert.Contains("<span id=\"lblCount\">当前第1页共2页</span>", page);
+        Assert.Contains("<span id=\"lblCount\">当前第1页共3页</span>", page);
 
-        string next = user.PostBack(Home, page, ("__EVENTTARGET", "lbDown"));
-        Assert.Equal(new[] { "plugin0" }, Regex.Matches(next, ">(plugin\\d+)</a>").Select(m => m.Groups[1].Value));
-        Assert.Contains("当前第2页共2页", next);
+        string second = user.PostBack(Home, page, ("__EVENTTARGET", "lbDown"));
+        Assert.Equal(Enumerable.Range(4, 20).Reverse().Select(i => "plugin" + i), Plugins(second));
+        Assert.Contains("当前第2页共3页", second);
+        string last = user.PostBack(Home, second, ("__EVENTTARGET", "lbDown"));
+        Assert.Equal(new[] { "plugin3", "plugin2", "plugin1", "plugin0" }, Plugins(last));
+        Assert.Contains("当前第3页共3页", last);
+        string back = user.PostBack(Home, last, ("__EVENTTARGET", "lbUp"));
+        Assert.Equal(Plugins(second), Plugins(back));
+        Assert.Contains("当前第2页共3页", back);
+        Assert.Equal(Plugins(page), Plugins(user.PostBack(Home, back, ("__EVENTTARGET", "lbUp"))));
         Assert.Equal(new[] { "个人主页" }, Tabs(user.Get(Home)));
     }
 

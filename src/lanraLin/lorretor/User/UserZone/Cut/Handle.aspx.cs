@@ -46,6 +46,7 @@ public partial class User_UserZone_Cut_Handle : System.Web.UI.Page
                     DelPageSign(id);
                     break;
                 case "update":
+                    UpdatePageSign(id, title, type);
                     break;
                 case "select":
                     SelectPageSign();

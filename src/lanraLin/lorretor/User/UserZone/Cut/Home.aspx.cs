@@ -120,10 +120,13 @@ public partial class Pcut_pucut : System.Web.UI.Page
         }
         if (dtPlug == null)
         {
-            ViewState["begin"] = 0;
-            ViewState["end"] = 20;
+            if (!IsPostBack)
+            {
+                ViewState["begin"] = 0;
+                ViewState["end"] = 20;
+                lbUp.Enabled = false;
+            }
             dtPlug = bplugins.GetTable(0, 20, " and status=99 order by updateTime desc");
-            lbUp.Enabled = false;
             int count = bplugins.GetTable(" c.status=99").Rows.Count;
             if (count <= 20)
             {
@@ -148,7 +151,9 @@ public partial class Pcut_pucut : System.Web.UI.Page
         begin = begin - 20 > 0 ? begin - 20 : 0;
         end = end - 20;
 
-        dtPlug = bplugins.GetTable(0, 20, " and status=99 order by updateTime desc");
+        ViewState["begin"] = begin;
+        ViewState["end"] = end;
+        dtPlug = bplugins.GetTable(begin, end, " and status=99 order by updateTime desc");
         lblCount.Text = "当前第" + (begin / 20 + 1) + "页共" + (sum / 20 + 1) + "页";
         this.writeScript = "<script>$(function(){ show_zjAdd();})</script>";
     }
@@ -159,6 +164,8 @@ public partial class Pcut_pucut : System.Web.UI.Page
         int sum = bplugins.GetTable(" c.status=99").Rows.Count;
         begin = begin + 20;
         end = end + 20;
+        ViewState["begin"] = begin;
+        ViewState["end"] = end;
         if (end >= sum)
         {
             lbDown.Enabled = false;
