@@ -32,6 +32,8 @@ public class HomeTests(Site site)
         string back = user.PostBack(Home, last, ("__EVENTTARGET", "lbUp"));
         Assert.Equal(Plugins(second), Plugins(back));
         Assert.Contains("当前第2页共3页", back);
+        Assert.Contains("<a id=\"lbDown\" href=\"javascript:__doPostBack", back);
+        Assert.Equal(Plugins(last), Plugins(user.PostBack(Home, back, ("__EVENTTARGET", "lbDown"))));
         Assert.Equal(Plugins(page), Plugins(user.PostBack(Home, back, ("__EVENTTARGET", "lbUp"))));
         Assert.Equal(new[] { "个人主页" }, Tabs(user.Get(Home)));
     }

@@ -144,12 +144,12 @@ public partial class Pcut_pucut : System.Web.UI.Page
             lbUp.Enabled = false;
         }
         int sum = bplugins.GetTable(" c.status=99").Rows.Count;
+        begin = begin - 20 > 0 ? begin - 20 : 0;
+        end = end - 20;
         if (end < sum)
         {
             lbDown.Enabled = true;
         }
-        begin = begin - 20 > 0 ? begin - 20 : 0;
-        end = end - 20;
 
         ViewState["begin"] = begin;
         ViewState["end"] = end;
