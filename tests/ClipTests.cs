@@ -17,6 +17,7 @@ public class ClipTests(Site site)
         Assert.Contains("name=\"menuid\" value=\"7\"", page);
         foreach (string field in new[] { "url", "title", "top", "left", "width", "height" }) Assert.Contains($"name=\"{field}\"", page);
         Assert.Contains("<iframe src=\"http://www.cms.example/\"", site.Visitor().Get("/Index/Put_Pcuting.aspx"));
+        Assert.Contains("<iframe src=\"\"", site.Visitor().Get("/Index/Put_Pcuting.aspx?url=javascript%3Avoid(0)"));
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 
 [Collection("site")]
 public class HandleTests(Site site)
@@ -21,5 +22,11 @@ public class HandleTests(Site site)
         Assert.Single(Regex.Matches(left, "<PageSign>"));
         Assert.Contains("<PageName>photos</PageName>", left);
         Assert.Empty(Regex.Matches(site.Visitor().Get("/User/UserZone/Cut/Handle.aspx?handle=select"), "<PageSign>"));
+
+        var parsed = site.Visitor();
+        parsed.Get("/User/UserZone/Cut/Handle.aspx?handle=add&id=1&title=" + Uri.EscapeDataString("R&D 新闻") + "&type=0");
+        parsed.Get("/User/UserZone/Cut/Handle.aspx?handle=add&id=2&title=shots&type=1");
+        var xml = XDocument.Load(parsed.Response("/User/UserZone/Cut/Handle.aspx?handle=select").Content.ReadAsStream());
+        Assert.Equal(new[] { "R&D 新闻", "shots" }, xml.Root.Elements("PageSign").Select(e => e.Element("PageName").Value));
     }
 }

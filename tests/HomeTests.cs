@@ -49,6 +49,10 @@ public class HomeTests(Site site)
         Assert.Equal(new[] { "个人主页", "sport" }, Tabs(user.Get(Home + $"?act=updatemenu&id={id}&title=sport")));
 
         user.Get(ClipTests.Clip("inTab", "http://tab.example/", 0, 0, 10, 10, id));
+        var other = site.NewUser();
+        other.Get(Home + $"?act=updatemenu&id={id}&title=taken");
+        other.Get(Home + $"?act=delemenu&id={id}");
+        Assert.Equal(new[] { "个人主页", "sport" }, Tabs(user.Get(Home)));
         Assert.Contains("http://tab.example/", user.Get("/User/UserZone/Pcutlist.aspx"));
         Assert.Equal(new[] { "个人主页" }, Tabs(user.Get(Home + $"?act=delemenu&id={id}")));
         Assert.DoesNotContain("http://tab.example/", user.Get("/User/UserZone/Pcutlist.aspx"));
@@ -95,6 +99,14 @@ public class HomeTests(Site site)
 
         string page = user.Get(tab);
         string b = Regex.Match(page, "<span>b</span>\\s*<a class=\"aPic bgImg4\" href=\"javascript:upd\\('type=1&Id=(\\d+)").Groups[1].Value;
+        var other = site.NewUser();
+        other.Get(ClipTests.Clip("o", "http://o.example/", 0, 0, 10, 10, other.FirstTab()));
+        string a = site.Sql($"select Id from ZL_Cut where Uid={user.Uid} and Title='a'"), o = site.Sql($"select Id from ZL_Cut where Uid={other.Uid}");
+        other.Get($"/User/UserZone/Cut/PcutUpdate.aspx?type=5&Id={o}&lx=0&ly=0&bLastIDs=&lLastIDs={a}");
+        other.Get($"/User/UserZone/Cut/PcutUpdate.aspx?type=2&Id={b}&title=taken");
+        new Browser(site.BaseUrl, user.Name, "wrong").Get($"/User/UserZone/Cut/PcutUpdate.aspx?type=3&Id={b}");
+        Assert.Equal("0", site.Sql($"select VerticalCut from ZL_Cut where Id={a}"));
+        Assert.Equal(new[] { "a", "c", "b" }, Order());
         user.Get($"/User/UserZone/Cut/PcutUpdate.aspx?type=1&Id={b}&isVisble=0");
         Assert.Contains($"<span>b</span>\n  <a class=\"aPic bgImg5\" href=\"javascript:upd('type=1&Id={b}&isVisble=1')\">展开内容</a>", user.Get(tab));
         user.Get($"/User/UserZone/Cut/PcutUpdate.aspx?type=2&Id={b}&title=bee");

@@ -16,11 +16,18 @@ public class ModuleTests(Site site)
         Assert.Contains("<form method=\"get\" action=\"ModulePcutmanage.aspx\">", form);
         Assert.Contains("<input type=\"hidden\" name=\"url\" value=\"http://mod.example/\" />", form);
         Assert.Contains("<select name=\"ClassID\"><option value=\"0\">新闻资讯</option><option value=\"1\">生活娱乐</option><option value=\"2\">其他</option></select>", form);
+        Assert.Contains("<iframe src=\"\"", user.Get(Cut + "ModulePcuting.aspx?url=javascript%3Avoid(0)"));
         Assert.Contains("window.location.href='ModulePut.aspx'", user.Get(Save("weather", "http://mod.example/", 1)));
+        user.Get(Save(Uri.EscapeDataString("Tom's a < b"), "http://mod.example/?q=it's", 0));
 
         string list = user.Get(Cut + "ModulePut.aspx");
         string comid = Regex.Match(list, "<a href='ModuleShow.aspx\\?ComID=(\\d+)' target=_blank>weather</a>").Groups[1].Value;
         Assert.Contains("src='style/images/widget.gif'", list);
+        Assert.Contains("<img alt='Tom&#39;s a &lt; b'", list);
+        string quoted = Regex.Match(list, "<a href='ModuleShow.aspx\\?ComID=(\\d+)' target=_blank>Tom&#39;s a &lt; b</a>").Groups[1].Value;
+        string shown = site.Visitor().Get(Cut + "ModuleShow.aspx?ComID=" + quoted);
+        Assert.Contains("<span id=\"comtitle\">Tom&#39;s a &lt; b</span>", shown);
+        Assert.Contains("src='http://mod.example/?q=it&#39;s'", shown);
         Assert.Equal("image/gif", user.Response(Cut + "style/images/widget.gif").Content.Headers.ContentType.MediaType);
 
         string show = site.Visitor().Get(Cut + "ModuleShow.aspx?ComID=" + comid);
@@ -62,5 +69,8 @@ public class ModuleTests(Site site)
         Assert.Contains("<iframe src=\"http://region.example/\"", popup);
         Assert.Equal("<script>window.opener.gethtml('40,30,http://region.example/,10,20');</script>",
             user.Get(Cut + "ModulePgao.aspx?url=http%3A%2F%2Fregion.example%2F&pageId=1&top=10&left=20&width=30&height=40"));
+        Assert.Equal("<script>window.opener.gethtml('40,30,http://region.example/?q=it\\u0027s,10,20');</script>",
+            user.Get(Cut + "ModulePgao.aspx?url=http%3A%2F%2Fregion.example%2F%3Fq%3Dit's&pageId=1&top=10&left=20&width=30&height=40"));
+        Assert.Contains("<iframe src=\"\"", user.Get(Cut + "Put_Pcuting.aspx?url=javascript%3Avoid(0)"));
     }
 }

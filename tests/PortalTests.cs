@@ -48,8 +48,12 @@ public class PortalTests(Site site)
         var owner = site.NewUser();
         string menuid = owner.FirstTab();
         owner.Get(ClipTests.Clip("seen", "http://seen.example/", 3, 4, 200, 100, menuid));
+        owner.Get(ClipTests.Clip("quoted", "http://q.example/?q=it's", 0, 0, 10, 10, menuid));
+        owner.Get(ClipTests.Clip("void", "javascript:void(0)", 0, 0, 10, 10, menuid));
         string answer = owner.PostBack("/User/UserZone/Cut/Home.aspx", owner.Get("/User/UserZone/Cut/Home.aspx"), ("ass", "http://whole.example/"), ("assTitle", "whole"), ("addbt", "添加截屏页签"));
         string shot = Regex.Match(answer, "\\?menuid=(\\d+)';</script>").Groups[1].Value;
+        answer = owner.PostBack("/User/UserZone/Cut/Home.aspx", owner.Get("/User/UserZone/Cut/Home.aspx"), ("ass", "javascript:void(0)"), ("assTitle", "void"), ("addbt", "添加截屏页签"));
+        string voidShot = Regex.Match(answer, "\\?menuid=(\\d+)';</script>").Groups[1].Value;
 
         var viewer = site.NewUser();
         string page = viewer.Get($"{Portal}?Uid={owner.Uid}&menuid={menuid}");
@@ -59,6 +63,13 @@ public class PortalTests(Site site)
         Assert.Contains("<span>seen</span>", page);
         Assert.Contains("width:200px;height:100px;overflow:hidden;margin: auto;'><iframe id='iframecut0' class='setiframe'  frameborder='0' scrolling='no' src='http://seen.example/'  style='width:1024px;height:1500px;margin-top:-3px;margin-left:-4px;'", page);
         Assert.Contains("<iframe src=\"http://whole.example/\" frameborder=\"0\" style=\"width:100%;height:1500px;\"></iframe>", viewer.Get($"{Portal}?Uid={owner.Uid}&menuid={shot}"));
+        foreach (string seen in new[] { page, owner.Get("/User/UserZone/Cut/Home.aspx?menuid=" + menuid) })
+        {
+            Assert.Contains("src='http://q.example/?q=it&#39;s'", seen);
+            Assert.DoesNotContain("src='javascript:", seen);
+        }
+        Assert.Contains("<iframe src=\"\" frameborder", viewer.Get($"{Portal}?Uid={owner.Uid}&menuid={voidShot}"));
+        Assert.Contains("<iframe src=\"\" frameborder", owner.Get("/User/UserZone/Cut/Home.aspx?menuid=" + voidShot));
         Assert.EndsWith("/User/UserZone/Cut/Home.aspx", owner.Response($"{Portal}?Uid={owner.Uid}&menuid={menuid}").Headers.Location.ToString());
     }
 

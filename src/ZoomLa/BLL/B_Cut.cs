@@ -88,11 +88,11 @@ namespace ZoomLa.BLL
         }
 
         /// <summary>
-        /// ids的剪刀顺序加n
+        /// ids中用户uid的剪刀顺序加n
         /// </summary>
-        public int UpdateIds(string ids, int n)
+        public int UpdateIds(string ids, int n, int uid)
         {
-            return ExecuteForIds("update ZL_Cut set VerticalCut=VerticalCut+@p0 where Id in ", ids, n);
+            return ExecuteForIds("update ZL_Cut set VerticalCut=VerticalCut+@p0 where Uid=@p1 and Id in ", ids, n, uid);
         }
 
         private int ExecuteForIds(string sql, string ids, params object[] args)

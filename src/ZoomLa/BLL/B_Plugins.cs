@@ -21,7 +21,7 @@ namespace ZoomLa.BLL
         /// </summary>
         public DataTable GetTable(string where)
         {
-            return SqlHelper.ExecuteTable("select * from ZL_Plugins c where" + where);
+            return SqlHelper.ExecuteTable("select * from ZL_Plugins c where " + where);
         }
     }
 }

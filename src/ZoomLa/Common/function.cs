@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Web;
 
 namespace ZoomLa.Common
@@ -12,6 +13,14 @@ namespace ZoomLa.Common
             HttpResponse response = HttpContext.Current.Response;
             response.Write("<ul>" + msg + "</ul><a href='" + returnUrl + "'>返回</a>");
             response.End();
+        }
+
+        /// <summary>
+        /// 写入HTML属性的网址：http、https网址编码后返回，其他（如javascript:）为空串
+        /// </summary>
+        public static string UrlAttribute(string url)
+        {
+            return Regex.IsMatch(url ?? "", "^https?://", RegexOptions.IgnoreCase) ? HttpUtility.HtmlAttributeEncode(url) : "";
         }
     }
 }

@@ -10,6 +10,6 @@
   标题 <input name="title" /> 上 <input name="top" value="0" /> 左 <input name="left" value="0" />
   宽 <input name="width" value="300" /> 高 <input name="height" value="200" /> <input type="submit" value="剪切" />
 </form>
-<iframe src="<%: url %>" frameborder="0" style="width:1024px;height:1500px;"></iframe>
+<iframe src="<%= ZoomLa.Common.function.UrlAttribute(url) %>" frameborder="0" style="width:1024px;height:1500px;"></iframe>
 </body>
 </html>

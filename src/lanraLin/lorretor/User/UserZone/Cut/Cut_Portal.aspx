@@ -13,7 +13,7 @@
 </ul>
 </form>
 <% if (Paget == 1) { foreach (ZoomLa.Model.User.M_Cut whole in Cuts) { %>
-<iframe src="<%: whole.Url %>" frameborder="0" style="width:100%;height:1500px;"></iframe>
+<iframe src="<%= ZoomLa.Common.function.UrlAttribute(whole.Url) %>" frameborder="0" style="width:100%;height:1500px;"></iframe>
 <% } } else { for (int i = 0; i < Cuts.Count; i++) { cut = Cuts[i]; %>
 <div>
   <span><%: cut.Title %></span>

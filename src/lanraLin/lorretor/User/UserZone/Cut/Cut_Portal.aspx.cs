@@ -167,7 +167,7 @@ public partial class User_UserZone_Cut_Portal : System.Web.UI.Page
         divhtml.Append("<iframe id='iframecut");
         divhtml.Append(i);
         divhtml.Append("' class='setiframe'  frameborder='0' scrolling='no' src='");
-        divhtml.Append(cut.Url);
+        divhtml.Append(function.UrlAttribute(cut.Url));
         divhtml.Append("'  style='width:1024px;height:1500px;margin-top:");
         divhtml.Append(-(cut.PositionTop));
         divhtml.Append("px;");

@@ -141,7 +141,7 @@ public partial class User_UserZone_Pcut : System.Web.UI.Page
         str.Append("<iframe id='iframecut");
         str.Append(i);
         str.Append("'  frameborder='0' scrolling='no' src='");
-        str.Append(cut.Url);
+        str.Append(function.UrlAttribute(cut.Url));
         str.Append("'  style='width:1024px;height:1500px;margin-top: ");
         str.Append(-cut.PositionTop);
         str.Append("px;");

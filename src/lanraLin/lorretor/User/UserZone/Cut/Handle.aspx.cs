@@ -129,7 +129,9 @@ public partial class User_UserZone_Cut_Handle : System.Web.UI.Page
     public void SelectPageSign()
     {
         List<M_PageSign> lists = getSession;
-        Response.Write("<?xml version='1.0' encoding='gb2312' standalone='yes' ?>");
+        Response.ContentType = "text/xml";
+        Response.Write("<?xml version='1.0' encoding='utf-8' standalone='yes' ?>");
+        Response.Write("<PageSigns>");
         foreach (M_PageSign sign in lists)
         {
             Response.Write("<PageSign>");
@@ -137,13 +139,14 @@ public partial class User_UserZone_Cut_Handle : System.Web.UI.Page
             Response.Write(sign.Id);
             Response.Write("</ID>");
             Response.Write("<PageName>");
-            Response.Write(sign.PageSign);
+            Response.Write(Server.HtmlEncode(sign.PageSign));
             Response.Write("</PageName>");
             Response.Write("<PageType>");
             Response.Write(sign.PageType);
             Response.Write("</PageType>");
             Response.Write("</PageSign>");
         }
+        Response.Write("</PageSigns>");
     }
     #endregion
 }

@@ -10,6 +10,7 @@ using System.Web.UI.HtmlControls;
 using ZoomLa.BLL;
 using ZoomLa.Model;
 using System.Collections.Generic;
+using System.Linq;
 using ZoomLa.BLL.User;
 using System.Text;
 using ZoomLa.Model.User;
@@ -187,7 +188,7 @@ public partial class Pcut_pucut : System.Web.UI.Page
         int psignId;
         if (Request.QueryString["id"] != null)
         {
-            if (int.TryParse(Request.QueryString["id"], out psignId))
+            if (int.TryParse(Request.QueryString["id"], out psignId) && this.bp.SeachByUid(buser.GetLogin().UserID).Any(p => p.Id == psignId))
             {
                 if (Request.QueryString["title"] != null && Request.QueryString["title"].Length > 0)
                 {
@@ -213,7 +214,7 @@ public partial class Pcut_pucut : System.Web.UI.Page
         int id;
         if (Request.QueryString["id"] != null)
         {
-            if (int.TryParse(Request.QueryString["id"], out id))
+            if (int.TryParse(Request.QueryString["id"], out id) && this.bp.SeachByUid(uid).Any(p => p.Id == id))
             {
                 B_PageSign bp = new B_PageSign();
                 bcut.DeleteCutJQ(id);
@@ -349,7 +350,7 @@ public partial class Pcut_pucut : System.Web.UI.Page
         sb.Append("<iframe id='iframecut");
         sb.Append(i);
         sb.Append("' class='setiframe'  frameborder='0' scrolling='no' src='");
-        sb.Append(cut.Url);
+        sb.Append(ZoomLa.Common.function.UrlAttribute(cut.Url));
         sb.Append("'  style='width:1024px;height:1500px;margin-top:");
         sb.Append(-cut.PositionTop);
         sb.Append("px;");

@@ -10,6 +10,6 @@
   分类 <select name="ClassID"><% ZoomLa.BLL.Component.B_CutModule bcm = new ZoomLa.BLL.Component.B_CutModule(); for (int i = 0; bcm.SelectClassTitle(i + 1) != ""; i++) { %><option value="<%= i %>"><%: bcm.SelectClassTitle(i + 1) %></option><% } %></select>
   <input type="submit" value="保存组件" />
 </form>
-<iframe src="<%: url %>" frameborder="0" style="width:1024px;height:1500px;"></iframe>
+<iframe src="<%= ZoomLa.Common.function.UrlAttribute(url) %>" frameborder="0" style="width:1024px;height:1500px;"></iframe>
 </body>
 </html>

@@ -26,7 +26,7 @@ public partial class User_UserZone_Cut_ModulePgao : System.Web.UI.Page
         int width = Convert.ToInt32(GetQueryString("width"));
         int height = Convert.ToInt32(GetQueryString("height"));
         string url = Server.UrlDecode(Request.QueryString["url"]);
-        Response.Write("<script>window.opener.gethtml('" + height + "," + width + "," + url + "," + top + "," + left + "');</script>");
+        Response.Write("<script>window.opener.gethtml('" + height + "," + width + "," + HttpUtility.JavaScriptStringEncode(url) + "," + top + "," + left + "');</script>");
     }
     /**********************************************
      * 用来获得queryString中的value值

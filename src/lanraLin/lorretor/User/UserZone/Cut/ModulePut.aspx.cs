@@ -38,13 +38,13 @@ public partial class User_UserZone_Cut_ModulePut : System.Web.UI.Page
         str.Append("\t<dl> <dt class='pic pic75'> <a class=corner href='ModuleShow.aspx?ComID=");
         str.Append(mcm.Comid);
         str.Append("' target=_blank><img alt='");
-        str.Append(mcm.Comtitle);
+        str.Append(HttpUtility.HtmlEncode(mcm.Comtitle));
         str.Append("' src='");
-        str.Append(mcm.ComImg);
+        str.Append(HttpUtility.HtmlAttributeEncode(mcm.ComImg));
         str.Append("' width='75' height='75'></a></dt><dd><a href='ModuleShow.aspx?ComID=");
         str.Append(mcm.Comid);
         str.Append("' target=_blank>");
-        str.Append(mcm.Comtitle);
+        str.Append(HttpUtility.HtmlEncode(mcm.Comtitle));
         str.Append("</a></dd><dd class='share'></dd></dl>");
         return str.ToString();
     }

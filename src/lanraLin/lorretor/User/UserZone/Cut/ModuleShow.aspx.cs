@@ -59,8 +59,8 @@ public partial class User_UserZone_Cut_ModuleShow : System.Web.UI.Page
         }
         M_CutModule mcm = new M_CutModule();
         mcm = bcm.SelectAllByCID(Comid);
-        comtitle.Text = mcm.Comtitle;
-        comusertop.Text = mcm.Comtitle;
+        comtitle.Text = Server.HtmlEncode(mcm.Comtitle);
+        comusertop.Text = Server.HtmlEncode(mcm.Comtitle);
         M_UserInfo mu = buser.GetUserByUserID(mcm.ComUid);
         comuser.Text = mu.UserName;
         classtitle = bcm.SelectClassTitle(mcm.Comclassid).ToString();
@@ -108,7 +108,7 @@ public partial class User_UserZone_Cut_ModuleShow : System.Web.UI.Page
             sb.Append(mcm.PositionHeight);
             sb.Append("px;overflow:hidden;margin: auto;'>");
             sb.Append("<iframe id='iframecut' class='setiframe'  frameborder='0' scrolling='no' src='");
-            sb.Append(mcm.ComUrl);
+            sb.Append(ZoomLa.Common.function.UrlAttribute(mcm.ComUrl));
             sb.Append("'  style='width:1024px;height:1500px;margin-top:");
             sb.Append(-mcm.PositionTop);
             sb.Append("px;");

@@ -92,6 +92,11 @@ public partial class Pcut_PcutUpdate : System.Web.UI.Page
                 string name = System.Web.HttpContext.Current.Request.Cookies["UserState"]["LoginName"];
                 string pwd = System.Web.HttpContext.Current.Request.Cookies["UserState"]["Password"];
                 M_UserInfo usr = buser.GetLogin();
+                M_Cut mine = bcut.SeachByID(id);
+                if (usr == null || mine == null || mine.Uid != usr.UserID)
+                {
+                    return;//未登录或不是自己的剪刀
+                }
                 if (type == 5)//剪刀移动
                 {
                     UpMove(id, lx, ly, bLastID, lLastID);
@@ -270,8 +275,8 @@ public partial class Pcut_PcutUpdate : System.Web.UI.Page
         if (bcut.IsExist(id))
         {
             int i = bcut.UpdateMove(id, x, y);
-            i += bcut.UpdateIds(ids1, -1);
-            i += bcut.UpdateIds(ids2, 1);
+            i += bcut.UpdateIds(ids1, -1, bcut.SeachByID(id).Uid);
+            i += bcut.UpdateIds(ids2, 1, bcut.SeachByID(id).Uid);
             if (i > 0)
             {
                 flag = true;
