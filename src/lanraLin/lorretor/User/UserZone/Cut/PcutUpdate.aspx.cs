@@ -274,9 +274,10 @@ public partial class Pcut_PcutUpdate : System.Web.UI.Page
         bool flag = false;
         if (bcut.IsExist(id))
         {
+            int uid = bcut.SeachByID(id).Uid;
             int i = bcut.UpdateMove(id, x, y);
-            i += bcut.UpdateIds(ids1, -1, bcut.SeachByID(id).Uid);
-            i += bcut.UpdateIds(ids2, 1, bcut.SeachByID(id).Uid);
+            i += bcut.UpdateIds(ids1, -1, uid);
+            i += bcut.UpdateIds(ids2, 1, uid);
             if (i > 0)
             {
                 flag = true;
