@@ -3,11 +3,11 @@
 # on http://127.0.0.1:PORT (first argument, default 8080) through fastcgi-mono-server4 and nginx, until stopped.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
-site=$here/src/lanraLin/lorretor
+site=$here/src/Web
 port=${1:-8080}
 run=$here/.run/$port
 mkdir -p "$run"
-dotnet build "$site/lorretor.csproj" -nologo -v q
+dotnet build "$site/Web.csproj" -nologo -v q
 if [ ! -f "$site/App_Data/cut.db" ]; then
   cat "$site/App_Data/schema.sql" "$here/stubs/users.sql" | sqlite3 "$site/App_Data/cut.db"
 fi

@@ -52,7 +52,7 @@ public sealed class Site : IDisposable
     /// <summary>Runs SQL on the site's database with sqlite3 and returns what it prints.</summary>
     public string Sql(string sql)
     {
-        var p = Process.Start(new ProcessStartInfo("sqlite3", new[] { Path.Combine(root, "src/lanraLin/lorretor/App_Data/cut.db"), sql }) { RedirectStandardOutput = true });
+        var p = Process.Start(new ProcessStartInfo("sqlite3", new[] { Path.Combine(root, "src/Web/App_Data/cut.db"), sql }) { RedirectStandardOutput = true });
         string output = p.StandardOutput.ReadToEnd();
         p.WaitForExit();
         return output.Trim();
