@@ -123,22 +123,19 @@ public partial class User_UserZone_Pcutlist : System.Web.UI.Page
 
     protected void btnShow_Click(object sender, EventArgs e)
     {
-        string GetIds1 = GetIds();
-        bcut.Update(1, GetIds1);
+        bcut.Update(1, GetIds());
         Page_list(userid);
     }
 
     protected void btnHanddle_Click(object sender, EventArgs e)
     {
-        string GetIds1 = GetIds();
-        bcut.Update(0, GetIds1);
+        bcut.Update(0, GetIds());
         Page_list(userid);
     }
 
     protected void btnDal_Click(object sender, EventArgs e)
     {
-        string GetIds1 = GetIds();
-        bcut.DeleteCut(GetIds1);
+        bcut.DeleteCut(GetIds());
         Page_list(userid);
     }
 
@@ -146,7 +143,7 @@ public partial class User_UserZone_Pcutlist : System.Web.UI.Page
     public void Page_list(int uid)
     {
         cuts = bcut.SeachCutAll(uid, " ");
-        int tuids;
+        int currentPage;
 
         int tmpCurrentpage = 0;
 
@@ -159,10 +156,10 @@ public partial class User_UserZone_Pcutlist : System.Web.UI.Page
             tmpCurrentpage = ZoomLa.Common.DataConverter.CLng(Request.QueryString["CurrentPage"]);
         }
 
-        tuids = tmpCurrentpage;
-        if (tuids <= 0)
+        currentPage = tmpCurrentpage;
+        if (currentPage <= 0)
         {
-            tuids = 1;
+            currentPage = 1;
         }
 
         PagedDataSource PDS = new PagedDataSource();
@@ -190,16 +187,16 @@ public partial class User_UserZone_Pcutlist : System.Web.UI.Page
             PDS.PageSize = ZoomLa.Common.DataConverter.CLng(Request.Form["txtPage"]);
         }
         PDS.AllowPaging = true;
-        PDS.CurrentPageIndex = tuids - 1;
+        PDS.CurrentPageIndex = currentPage - 1;
         Repeater1.DataSource = PDS;
         Repeater1.DataBind();
         Allnum.Text = cuts.Count.ToString();
         int Totalpage = PDS.PageCount;   //取总页数 
-        int T_Currentpage = tuids - 1;
-        int N_Currentpage = tuids + 1;
+        int T_Currentpage = currentPage - 1;
+        int N_Currentpage = currentPage + 1;
 
         int L_Currentpage = Totalpage;//取 最后一页
-        if (Totalpage <= tuids)
+        if (Totalpage <= currentPage)
         {
             N_Currentpage = Totalpage;
             Downpage.Enabled = false;
@@ -221,7 +218,7 @@ public partial class User_UserZone_Pcutlist : System.Web.UI.Page
         Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=" + T_Currentpage.ToString() + ">上一页</a>";
         Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=" + N_Currentpage.ToString() + ">下一页</a>";
         Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&Currentpage=" + L_Currentpage.ToString() + ">尾页</a>";
-        Nowpage.Text = tuids.ToString();
+        Nowpage.Text = currentPage.ToString();
         txtPage.Text = PDS.PageSize.ToString();
         PageSize.Text = Totalpage.ToString();
         DropDownList1.Items.Clear();

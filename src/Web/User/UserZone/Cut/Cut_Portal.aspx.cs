@@ -50,8 +50,8 @@ public partial class User_UserZone_Cut_Portal : System.Web.UI.Page
         }
         if (!string.IsNullOrEmpty(Request.QueryString["Uid"]))
             this.Uid = Convert.ToInt32(Request.QueryString["Uid"]);
-        B_User but_r = new B_User();
-        if (!but_r.IsExit(Uid))
+        B_User buser = new B_User();
+        if (!buser.IsExit(Uid))
         {
             function.WriteErrMsg("<li>抱歉！该用户不存在！</li>", "/User/UserZone/Cut/Home.aspx");
         }
@@ -71,7 +71,7 @@ public partial class User_UserZone_Cut_Portal : System.Web.UI.Page
         }
         if (IsPostBack == false)
         {
-            if (but_r.GetLogin().UserID == Uid)
+            if (buser.GetLogin().UserID == Uid)
             {
                 this.Response.Redirect("Home.aspx");
             }
@@ -83,8 +83,8 @@ public partial class User_UserZone_Cut_Portal : System.Web.UI.Page
     //绑定数据
     public void BindData()
     {
-        B_User but_r = new B_User();
-        userName = but_r.GetUserByUserID(Uid).UserName;
+        B_User buser = new B_User();
+        userName = buser.GetUserByUserID(Uid).UserName;
 
         menuDataBind(Uid);//绑定菜单
 

@@ -107,19 +107,19 @@ public partial class User_UserZone_Cut_Handle : System.Web.UI.Page
     public void DelPageSign(int id)
     {
         List<M_PageSign> lists = getSession;
-        int num2 = 0;
+        int removedIndex = 0;
         for (int i = 0; i < lists.Count; i++)
         {
             if (lists[i].Id == id)
             {
-                num2 = i;
+                removedIndex = i;
                 lists.Remove(lists[i]);
                 break;
             }
         }
         for (int j = 0; j < lists.Count; j++)
         {
-            if (j >= num2)
+            if (j >= removedIndex)
             {
                 lists[j].Id = j + 2;
             }

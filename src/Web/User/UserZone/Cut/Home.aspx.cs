@@ -380,12 +380,12 @@ public partial class Pcut_pucut : System.Web.UI.Page
         //添加菜单
         int addresh = -1;
 
-        string psign = this.ass.Text;
-        string uname = this.assTitle.Text;
+        string url = this.ass.Text;
+        string tabTitle = this.assTitle.Text;
          
-        if (psign != null && psign.Length > 0 && uname != null && uname.Length > 0)
+        if (url != null && url.Length > 0 && tabTitle != null && tabTitle.Length > 0)
         {
-            string title = Server.HtmlEncode(uname);
+            string title = Server.HtmlEncode(tabTitle);
             M_PageSign ms = new M_PageSign();
             ms.PageSign = title;
             ms.Uid = muInfo.UserID;
@@ -401,9 +401,9 @@ public partial class Pcut_pucut : System.Web.UI.Page
         int IsVisble = 1;
         int pageId = 1;//截屏页签
         int menuId = addresh;
-        if (uname != null && uname != "" && psign != null && psign != "")
+        if (tabTitle != null && tabTitle != "" && url != null && url != "")
         {//存储截屏信息
-            SaveAss(muInfo, uname, psign, top, left, width, height, IsVisble, pageId, menuId);
+            SaveAss(muInfo, tabTitle, url, top, left, width, height, IsVisble, pageId, menuId);
         }
 
 
@@ -455,11 +455,9 @@ public partial class Pcut_pucut : System.Web.UI.Page
     public bool SaveAssCut(M_Cut cut)
     {
         int result = 0;
-       
-        B_Cut brr = new B_Cut();
         if (cut != null)
         {
-            result = brr.AddCut(cut);
+            result = bcut.AddCut(cut);
         }
         if (result > 0)
         {

@@ -61,16 +61,16 @@ public partial class User_UserZone_Cut_PortalList : System.Web.UI.Page
         }
         //分页
         int currentPage;
-        int pageSize = 0;
+        int requestedPage = 0;
         if (Request.Form["DropDownList1"] != null)
         {
-            pageSize = DataConverter.CLng(Request.Form["DropDownList1"]);
+            requestedPage = DataConverter.CLng(Request.Form["DropDownList1"]);
         }
         else 
         {
-            pageSize = DataConverter.CLng(Request.QueryString["Currentpage"]);
+            requestedPage = DataConverter.CLng(Request.QueryString["Currentpage"]);
         }
-        currentPage = pageSize;
+        currentPage = requestedPage;
         if (currentPage <= 0)
             currentPage = 1;
 
