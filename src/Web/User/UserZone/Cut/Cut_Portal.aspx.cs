@@ -110,7 +110,7 @@ public partial class User_UserZone_Cut_Portal : System.Web.UI.Page
         B_User but_r = new B_User();
         M_UserInfo mu = but_r.GetUserByUserID(Uid);
         int flag = -1;
-        String PageSign = userName.ToString();
+        String PageSign = userName;
         if (PageSign != null && PageSign.Length > 0)
         {
             PageSign = Server.HtmlEncode(PageSign);

@@ -24,14 +24,14 @@ public partial class User_UserZone_Cut_Handle : System.Web.UI.Page
         string title = " ";
         if (Request.QueryString["handle"] != null)
         {
-            Handle = Request.QueryString["handle"].ToString();
+            Handle = Request.QueryString["handle"];
             if (Request.QueryString["id"] != null)
             {
                 id = Convert.ToInt32(Request.QueryString["id"]);//页面的ID
             }
             if (Request.QueryString["title"] != null)
             {
-                title = Request.QueryString["title"].ToString();//页面的标题
+                title = Request.QueryString["title"];//页面的标题
             }
             if (Request.QueryString["type"] != null)
             {

@@ -97,7 +97,7 @@ public partial class Pcut_pucut : System.Web.UI.Page
                     try
                     {
                         IList<M_PageSign> ms = bp.SearchByIdType(MyAddMenuId);
-                        Paget = ZoomLa.Common.DataConverter.CLng(ms[0].PageType);
+                        Paget = ms[0].PageType;
                     }
                     catch
                     {
@@ -249,7 +249,7 @@ public partial class Pcut_pucut : System.Web.UI.Page
     {
         M_UserInfo muser = buser.GetLogin();
         int addresh = -1;
-        string title = userName.ToString();
+        string title = userName;
         if (title != null && title.Length > 0)
         {
             string ss = Server.HtmlEncode(title);

@@ -57,13 +57,12 @@ public partial class User_UserZone_Cut_ModuleShow : System.Web.UI.Page
         {
             return;
         }
-        M_CutModule mcm = new M_CutModule();
-        mcm = bcm.SelectAllByCID(Comid);
+        M_CutModule mcm = bcm.SelectAllByCID(Comid);
         comtitle.Text = Server.HtmlEncode(mcm.Comtitle);
         comusertop.Text = Server.HtmlEncode(mcm.Comtitle);
         M_UserInfo mu = buser.GetUserByUserID(mcm.ComUid);
         comuser.Text = mu.UserName;
-        classtitle = bcm.SelectClassTitle(mcm.Comclassid).ToString();
+        classtitle = bcm.SelectClassTitle(mcm.Comclassid);
     }
 
     public M_CutModule CutClass()
@@ -77,8 +76,7 @@ public partial class User_UserZone_Cut_ModuleShow : System.Web.UI.Page
     }
     public string Geturl()
     {
-        M_CutModule mcm = new M_CutModule();
-        mcm = bcm.SelectAllByCID(Comid);
+        M_CutModule mcm = bcm.SelectAllByCID(Comid);
         return mcm.ComUrl;
     }
 

@@ -79,11 +79,11 @@ public partial class Pcut_PcutUpdate : System.Web.UI.Page
             }
             if (Request.QueryString["bLastIDs"] != null)
             {
-                bLastID = Request.QueryString["bLastIDs"].ToString();
+                bLastID = Request.QueryString["bLastIDs"];
             }
             if (Request.QueryString["lLastIDs"] != null)
             {
-                lLastID = Request.QueryString["lLastIDs"].ToString();
+                lLastID = Request.QueryString["lLastIDs"];
             }
 
             #region 判断是保存到数据库还是Session
@@ -171,8 +171,7 @@ public partial class Pcut_PcutUpdate : System.Web.UI.Page
     public bool UpDB(int id, int isVisble)
     {
         bool x = false;
-        M_Cut cut = null;
-        cut = bcut.SeachByID(id);
+        M_Cut cut = bcut.SeachByID(id);
         if (cut != null)
         {
             cut.IsVisble = isVisble;
@@ -192,8 +191,7 @@ public partial class Pcut_PcutUpdate : System.Web.UI.Page
     public bool UpDB(int id, string title)
     {
         bool x = false;
-        M_Cut cut = null;
-        cut = bcut.SeachByID(id);
+        M_Cut cut = bcut.SeachByID(id);
         if (cut != null)
         {
             cut.Title = title;
@@ -215,8 +213,7 @@ public partial class Pcut_PcutUpdate : System.Web.UI.Page
     public bool UpType(int id, int levelCut, int VerticalCut)
     {
         bool x = false;
-        M_Cut cut = null;
-        cut = bcut.SeachByID(id);
+        M_Cut cut = bcut.SeachByID(id);
         if (cut != null)
         {
             cut.LevelCut = levelCut;
@@ -232,8 +229,7 @@ public partial class Pcut_PcutUpdate : System.Web.UI.Page
     public bool UpId(int id)
     {
         bool x = false;
-        M_Cut cut = null;
-        cut = bcut.SeachByID(id);
+        M_Cut cut = bcut.SeachByID(id);
         if (cut != null)
         {
             cut.VerticalCut = cut.VerticalCut - 1;
@@ -247,8 +243,7 @@ public partial class Pcut_PcutUpdate : System.Web.UI.Page
     public bool UpIdJ(int id)
     {
         bool x = false;
-        M_Cut cut = null;
-        cut = bcut.SeachByID(id);
+        M_Cut cut = bcut.SeachByID(id);
         if (cut != null)
         {
             cut.VerticalCut = cut.VerticalCut + 1;
