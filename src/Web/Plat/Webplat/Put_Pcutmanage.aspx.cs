@@ -48,8 +48,6 @@ public partial class Put_Pcutmanage : System.Web.UI.Page
             {
                 throw new Exception("分类ID参数错误！");
             }
-            string name = System.Web.HttpContext.Current.Request.Cookies["UserState"]["LoginName"];
-            string pwd = System.Web.HttpContext.Current.Request.Cookies["UserState"]["Password"];
             M_UserInfo usr = buser.GetLogin();
             flag = true;
             SaveCut(usr, title, url, top, left, width, height, isVisble, pageId, menuID);

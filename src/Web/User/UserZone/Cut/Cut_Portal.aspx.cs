@@ -107,8 +107,6 @@ public partial class User_UserZone_Cut_Portal : System.Web.UI.Page
     //添加菜单数据
     protected int AddMenuUserData(int uid, string userName)
     {
-        B_User but_r = new B_User();
-        M_UserInfo mu = but_r.GetUserByUserID(Uid);
         int flag = -1;
         String PageSign = userName;
         if (PageSign != null && PageSign.Length > 0)

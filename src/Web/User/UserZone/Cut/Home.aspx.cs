@@ -231,7 +231,6 @@ public partial class Pcut_pucut : System.Web.UI.Page
     /// <param name="uid"></param>
     protected void AddMenuData(int uid)
     {
-        M_UserInfo muser = buser.GetLogin();
         int addresh = -1;
         if (Request.QueryString["title"] != null && Request.QueryString["title"].Length > 0)
         {
@@ -247,7 +246,6 @@ public partial class Pcut_pucut : System.Web.UI.Page
     }
     protected int AddMenuUserData(int uid, string userName)
     {
-        M_UserInfo muser = buser.GetLogin();
         int addresh = -1;
         string title = userName;
         if (title != null && title.Length > 0)

@@ -38,8 +38,6 @@ public partial class User_UserZone_Cut_ModulePcutmanage : System.Web.UI.Page
 
         if (System.Web.HttpContext.Current.Request.Cookies["UserState"] != null)
         {
-            string name = System.Web.HttpContext.Current.Request.Cookies["UserState"]["LoginName"];
-            string pwd = System.Web.HttpContext.Current.Request.Cookies["UserState"]["Password"];
             M_UserInfo usr = buser.GetLogin();
             flag = true;
             string Img = "style/images/widget.gif";

@@ -89,8 +89,6 @@ public partial class Pcut_PcutUpdate : System.Web.UI.Page
             #region 判断是保存到数据库还是Session
             if (System.Web.HttpContext.Current.Request.Cookies["UserState"] != null)
             {
-                string name = System.Web.HttpContext.Current.Request.Cookies["UserState"]["LoginName"];
-                string pwd = System.Web.HttpContext.Current.Request.Cookies["UserState"]["Password"];
                 M_UserInfo usr = buser.GetLogin();
                 M_Cut mine = bcut.SeachByID(id);
                 if (usr == null || mine == null || mine.Uid != usr.UserID)
